@@ -76,7 +76,7 @@ namespace aplicacao
 
                 string contaBD = string.Empty;
 
-                contaBD = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND descricao != 'Abertura de Tela'";
+                contaBD = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND LOWER(descricao) != 'abertura de tela'";
 
                 cmd.Connection = connSM;
                 cmd.CommandText = contaBD;
