@@ -71,10 +71,10 @@ namespace aplicacao
         }
 
         [Fact]
-        public void IndicarPedidoImpressoMarcaSoOsPendentes()
+        public void IndicarPedidoImpressoMarcaSoOPedidoDado()
         {
-            Assert.Equal(2, pedidoModel.IndicarPedidoImpresso(ConnectSM.fbConnection, "08:00"));
-            Assert.Equal(new[] { "1", "1", "0", "1" }, Impressos());
+            Assert.Equal(1, pedidoModel.IndicarPedidoImpresso(ConnectSM.fbConnection, "08:00", 1));
+            Assert.Equal(new[] { "1", "0", "0", "1" }, Impressos());
         }
 
         [Fact]

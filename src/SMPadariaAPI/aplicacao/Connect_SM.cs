@@ -1,5 +1,6 @@
 using FirebirdSql.Data.FirebirdClient;
 using System;
+using System.Configuration;
 using System.IO;
 using System.Windows.Forms;
  
@@ -44,7 +45,7 @@ namespace aplicacao
                 if (active)
                 {
                    
-                    string s = "USER=SYSDBA;PASSWORD=masterkey;";
+                    string s = "USER=" + ConfigurationManager.AppSettings["usuario"] + ";PASSWORD=" + ConfigurationManager.AppSettings["senha"] + ";";
                     s += "Database=" + RetornarLocalizacaoBaseSM() + ";";
                     s += "Port=3050;Dialect=3;Charset=WIN1251;Role=;Connection LifeTime=0;";
                     s += "Connection timeout=7;Pooling=True;Packet Size=8192;Server Type=0;";

@@ -11,6 +11,7 @@ namespace aplicacao
         {
             string horaImp = DateTime.Now.ToString("HH:mm");
             PedidoModel pedidoModel = new PedidoModel();
+            int impressos = 0;
             ConnectSM.Active(true);
 
             using (var pedidos = pedidoModel.ConsultarPedidosHorario(ConnectSM.fbConnection, horaImp))
@@ -23,9 +24,10 @@ namespace aplicacao
                         while (produtos.Read())
                             Console.WriteLine("    {0} x {1}", produtos[2], produtos[1]);
                     }
+                    impressos += pedidoModel.IndicarPedidoImpresso(ConnectSM.fbConnection, horaImp, pedidos.GetInt32(0));
                 }
             }
-            Console.WriteLine("{0} pedido(s) impresso(s)", pedidoModel.IndicarPedidoImpresso(ConnectSM.fbConnection, horaImp));
+            Console.WriteLine("{0} pedido(s) impresso(s)", impressos);
         }
     }
 }

@@ -67,7 +67,8 @@ namespace aplicacao
         /// <summary>
         /// Responsável por atualizar a coluna impresso no banco de dados
         /// </summary>
-        public int IndicarPedidoImpresso(FbConnection connSM, string horaImp)
+        /// <param name="idPedido">Id do pedido impresso</param>
+        public int IndicarPedidoImpresso(FbConnection connSM, string horaImp, int idPedido)
         {
             try
             {
@@ -76,10 +77,11 @@ namespace aplicacao
 
                 string contaBD = string.Empty;
 
-                contaBD = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND LOWER(descricao) != 'abertura de tela'";
+                contaBD = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND LOWER(descricao) != 'abertura de tela' AND id_orcamento = @idPedido";
 
                 cmd.Connection = connSM;
                 cmd.CommandText = contaBD;
+                cmd.Parameters.AddWithValue("@idPedido", idPedido);
                 qtdebContada = cmd.ExecuteNonQuery();
                 return qtdebContada;
             }
