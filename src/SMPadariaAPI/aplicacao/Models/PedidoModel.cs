@@ -14,7 +14,6 @@ namespace aplicacao
         public FbDataReader ConsultarPedidosHorario(FbConnection connSM, string horaImp)
         {
             FbCommand cmd = new FbCommand();
-            FbDataReader sqlReader = null;
 
             try
             {
@@ -27,9 +26,7 @@ namespace aplicacao
                     "WHERE IMPRESSO = 0 AND LOWER(o.descricao) != 'abertura de tela' " +
                     "ORDER BY o.id_orcamento ASC";
 
-                sqlReader = cmd.ExecuteReader();
-
-                return sqlReader;
+                return cmd.ExecuteReader();
             }
             catch(Exception e)
             {
@@ -73,17 +70,10 @@ namespace aplicacao
             try
             {
                 FbCommand cmd = new FbCommand();
-                int qtdebContada = 0;
-
-                string contaBD = string.Empty;
-
-                contaBD = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND LOWER(descricao) != 'abertura de tela' AND id_orcamento = @idPedido";
-
                 cmd.Connection = connSM;
-                cmd.CommandText = contaBD;
+                cmd.CommandText = "UPDATE orcamentos SET impresso = 1 WHERE impresso = 0 AND LOWER(descricao) != 'abertura de tela' AND id_orcamento = @idPedido";
                 cmd.Parameters.AddWithValue("@idPedido", idPedido);
-                qtdebContada = cmd.ExecuteNonQuery();
-                return qtdebContada;
+                return cmd.ExecuteNonQuery();
             }
             catch{
                 MessageBox.Show("Erro em Model IndicarPedidoImpresso");
