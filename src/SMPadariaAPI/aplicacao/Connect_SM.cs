@@ -9,7 +9,7 @@ namespace aplicacao
     public static class ConnectSM
     {
         private static FbConnection fbConnSM;
-        private static FbCommandBuilder fbCommandSM = new FbCommandBuilder();
+        private static FbCommandBuilder fbCommandBuilderSM = new FbCommandBuilder();
 
         public static FbConnection fbConnection
         {
@@ -23,7 +23,7 @@ namespace aplicacao
         {
             get
             {
-                return fbCommandSM;
+                return fbCommandBuilderSM;
             }
         }
         
